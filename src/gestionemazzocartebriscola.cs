@@ -162,7 +162,7 @@ public class gestionemazzocartebriscola : MonoBehaviour {
 								maxbriscola = bucket [l];
 								indexbriscola = l;
 							} else {
-								if (bucket [l].GetComponent<carta> ().peso < maxbriscola.GetComponent<carta> ().peso) {
+								if (bucket [l].GetComponent<carta> ().peso > maxbriscola.GetComponent<carta> ().peso) {
 
 									maxbriscola = bucket [l];
 									indexbriscola = l;

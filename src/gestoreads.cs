@@ -94,7 +94,7 @@ using UnityEngine.Advertisements;
 				// The timer resets whether or not an ad was ready, so a missed ad waits a full
 				// interval before the next try.
 				if (Advertisement.IsReady ()) {
-					Advertisement.Show ();
+					Advertisement.Show (zoneId, new ShowOptions { resultCallback = HandleShowResult });
 					Debug.Log ("ok");
 				}
 

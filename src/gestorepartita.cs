@@ -38,8 +38,8 @@ public class gestorepartita : MonoBehaviour {
 
 
 		// Two cards are picked. Each moves to the anchor object named "Cube" plus the other's
-		// name, so they swap places. The second card is turned up and stored at the current king
-		// slot.
+		// name, so they swap places and then names, so that names follow places. The second card is
+		// turned up, counted in scoperte and stored at the current king slot, and the next frame reads it.
 		if (cartescelte == 2) {
 
 
@@ -52,6 +52,11 @@ public class gestorepartita : MonoBehaviour {
 		
 			secondacarta.GetComponent<cartasolitario>().scoperta = 1;
 			GruppoRe [trovato_re] = secondacarta;
+			string nome = primacarta.name;
+			primacarta.name = secondacarta.name;
+			secondacarta.name = nome;
+			scoperte++;
+			cartescelte = 0;
 
 						
 		} else {

@@ -1,0 +1,5 @@
+/// <summary>
+/// The mover of the briscola cards.
+/// </summary>
+public class movetotargetbriscola : movetotarget {
+}
