@@ -33,26 +33,19 @@ public class carta : MonoBehaviour {
 	void OnMouseDown () {
 		gestionemazzocartebriscola mazzo = transform.parent.GetComponent<gestionemazzocartebriscola> ();
 		int slot;
-		if ((slot = mazzo.checkcartep1 (gameObject)) != -1) {
-			mazzo.cartep1 [slot] = null;
-			mazzo.possedutep1--;
-			gioca (mazzo, 1, mazzo.targetp1);
-		} else if ((slot = mazzo.checkcartep2 (gameObject)) != -1) {
-			mazzo.cartep2 [slot] = null;
-			mazzo.possedutep2--;
-			gioca (mazzo, 2, mazzo.targetp2);
-		} else if ((slot = mazzo.checkcartep3 (gameObject)) != -1) {
-			mazzo.cartep3 [slot] = null;
-			mazzo.possedutep3--;
-			gioca (mazzo, 3, mazzo.targetp3);
-		} else if ((slot = mazzo.checkcartep4 (gameObject)) != -1) {
-			mazzo.cartep4 [slot] = null;
-			mazzo.possedutep4--;
-			gioca (mazzo, 4, mazzo.targetp4);
-		}
+		if ((slot = mazzo.checkcartep1 (gameObject)) != -1)
+			gioca (mazzo, 1, mazzo.cartep1, slot, ref mazzo.possedutep1, mazzo.targetp1);
+		else if ((slot = mazzo.checkcartep2 (gameObject)) != -1)
+			gioca (mazzo, 2, mazzo.cartep2, slot, ref mazzo.possedutep2, mazzo.targetp2);
+		else if ((slot = mazzo.checkcartep3 (gameObject)) != -1)
+			gioca (mazzo, 3, mazzo.cartep3, slot, ref mazzo.possedutep3, mazzo.targetp3);
+		else if ((slot = mazzo.checkcartep4 (gameObject)) != -1)
+			gioca (mazzo, 4, mazzo.cartep4, slot, ref mazzo.possedutep4, mazzo.targetp4);
 	}
 
-	void gioca (gestionemazzocartebriscola mazzo, int posto, GameObject target) {
+	void gioca (gestionemazzocartebriscola mazzo, int posto, GameObject[] mano, int slot, ref int possedute, GameObject target) {
+		mano [slot] = null;
+		possedute--;
 		GetComponent<movetotargetbriscola> ().target = target.transform;
 		GetComponent<movetotargetbriscola> ().movenabled = true;
 		mazzo.bucket [(posto - mazzo.vincente + 4) % 4] = gameObject;
