@@ -48,10 +48,10 @@ public class scena {
 		s.mazzo.gestpart = s.crea ("gestorepartitabriscola", 0, 0);
 		s.mazzo.gestpart.AddComponent<gestorepartitabriscola> ();
 		for (int i = 1; i <= 40; i++) {
-			s.carte [i - 1] = s.crea (i.ToString (), 0, 0, deck);
-			s.carte [i - 1].AddComponent<carta> ();
-			s.carte [i - 1].AddComponent<Renderer> ().enabled = false;
-			s.carte [i - 1].AddComponent<movetotargetbriscola> ();
+			GameObject c = s.carte [i - 1] = s.crea (i.ToString (), 0, 0, deck);
+			c.AddComponent<carta> ();
+			c.AddComponent<Renderer> ().enabled = false;
+			c.AddComponent<movetotargetbriscola> ();
 		}
 		float[] sx = { 0, 8, 0, -8 }, sy = { -8, 0, 8, 0 };
 		for (int n = 1; n <= 4; n++) {
@@ -84,15 +84,14 @@ public class scena {
 		for (int i = 1; i <= 40; i++) {
 			float x = (i - 1) % 10 * 2, y = (i - 1) / 10 * -3;
 			s.crea ("Cube" + i, x, y);
-			s.carte [i - 1] = s.crea (i.ToString (), x, y);
-			cartasolitario c = s.carte [i - 1].AddComponent<cartasolitario> ();
-			c.valore = valori [i - 1];
-			c.gestpart = s.partita;
-			s.carte [i - 1].AddComponent<movetotarget> ();
+			GameObject c = s.carte [i - 1] = s.crea (i.ToString (), x, y);
+			c.AddComponent<cartasolitario> ().valore = valori [i - 1];
+			c.GetComponent<cartasolitario> ().gestpart = s.partita;
+			c.AddComponent<movetotarget> ();
 			// The cards that lead groups 2 to 4 stay hidden until their group's turn.
-			s.carte [i - 1].AddComponent<Renderer> ().enabled = i < 20 || i % 10 != 0;
+			c.AddComponent<Renderer> ().enabled = i < 20 || i % 10 != 0;
 			if (i % 10 == 0)
-				s.partita.GruppoRe [i / 10 - 1] = s.carte [i - 1];
+				s.partita.GruppoRe [i / 10 - 1] = c;
 		}
 		s.partita.lost = s.crea ("lost", 0, 0);
 		s.partita.lost.SetActive (false);
@@ -160,7 +159,8 @@ public class scena {
 
 	// How many cards lie on seat n's pile.
 	public int presa (int posto) {
-		return carte.Count (c => c.transform.position == GameObject.Find ("p" + posto).transform.position);
+		Vector3 pila = GameObject.Find ("p" + posto).transform.position;
+		return carte.Count (c => c.transform.position == pila);
 	}
 
 	static string descrivi (GameObject o) {
