@@ -48,7 +48,7 @@ using UnityEngine.Advertisements;
 	void OnEnable () {
 
 		// The first ad comes after 120 seconds. After that the interval is 240 seconds.
-		Advertisement.Initialize (androidGameId, false);
+		Advertisement.Initialize (androidGameId, enableTestMode);
 		timer =0;
 		timerEnd = false;
 		timerActive=false;

@@ -116,12 +116,14 @@ public class gestorepartita : MonoBehaviour {
 										primacarta = GruppoRe [3];
 
 								}
-								// Four kings found with at least 35 cards uncovered is a win. With
-								// fewer, the loss panel is shown once.
+								// Four kings found with at least 35 cards uncovered is a win, and the score
+								// is sent once. With fewer, the loss panel is shown once.
 								if (trovato_re == 4 && scoperte >= 35) {
+									if (fireeffect.activeSelf == false) {
 										fireeffect.SetActive (true);
 										SubmitScore ();
 										SA.Android.Firebase.Analytics.AN_FirebaseAnalytics.LogEvent ("Partita FINITA");
+									}
 								} else if (trovato_re == 4 && lost.activeSelf == false && scoperte > 0) {
 				
 										lost.SetActive (true);
@@ -177,6 +179,7 @@ public class gestorepartita : MonoBehaviour {
 	public void resetpartita()
 	{
 		lost.SetActive (false);
+		fireeffect.SetActive (false);
 		scoperte = 0;
 		gamestatus =0;
 		numerore = -1;

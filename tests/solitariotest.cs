@@ -50,7 +50,7 @@ public class solitariotest {
 		Assert.Equal (36, s.partita.scoperte);
 		Assert.True (s.partita.fireeffect.activeSelf);
 		Assert.False (s.partita.lost.activeSelf);
-		Assert.True (s.partita.ctrl.GetComponent<controllo> ().inviati > 0);
+		Assert.Equal (1, s.partita.ctrl.GetComponent<controllo> ().inviati);
 
 		// No pick is awaited once the game is over.
 		GameObject seconda = s.partita.secondacarta;
