@@ -361,7 +361,6 @@ public class gestionemazzocartebriscola : MonoBehaviour {
 	public void posizionacarte()
 	{
 	
-		Component[] children = this.GetComponentsInChildren (typeof (Transform), true);
 		for (int i = 1; i <= 40; i++) {
 			temp = GetChild (i.ToString ());
 			if (temp.GetComponent<carta> ().scoperta == 1) {
